@@ -98,10 +98,14 @@ public class AdHandler : MonoBehaviour {
     }
 
     void OnDestroy () {
-        // Dispose of interstitial ad when the scene is destroyed//
+        // Dispose of the ads when the scene is destroyed//
         if (this.newIntAd != null)
         {
             this.newIntAd.Dispose();
+        }
+        if (this.currentAdView != null)
+        {
+            this.currentAdView.Dispose();
         }
     }
 
@@ -179,8 +183,6 @@ public class AdHandler : MonoBehaviour {
 
     public void ContinueBtn (){
         Debug.Log("CLICKED CONTINUE");
-        // OnDestroy releases only the interstitial, so the banner is disposed here before the
-        // reload.
         currentAdView.Dispose();
         Application.LoadLevel(Application.loadedLevel);
 

@@ -73,13 +73,15 @@ public class JobTests {
     [InlineData ("click", 190)]
     [InlineData ("close", 0)]
     public void InterstitialRestartsTheLevelAndIsDisposed (string action, int delay) {
+        Play ("LoadAd", "ShowTheAd", "ActivateShow");
+        var banner = Ad.onScreen;
         Play ("LoadInt", "ShowInt");
         var interstitial = Assert.IsType<InterstitialAd> (Ad.onScreen);
         var clock = Stopwatch.StartNew ();
         Play (action);
         Assert.InRange (clock.ElapsedMilliseconds, delay, delay + 190);
         Assert.Equal (1, Restarts);
-        Assert.True (interstitial.disposed);
+        Assert.True (interstitial.disposed && banner.disposed);
     }
 
     [Fact]
