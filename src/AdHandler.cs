@@ -55,7 +55,6 @@ public class AdHandler : MonoBehaviour {
             AdSize.RECTANGLE_HEIGHT_250  
         );
 
-        currentAdView = currentAdView;
         currentAdView.Register (this.gameObject);
         currentAdView.AdViewDidLoad = delegate () {
             Debug.Log ("Ad view loaded.");
