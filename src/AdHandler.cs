@@ -108,8 +108,8 @@ public class AdHandler : MonoBehaviour {
         }
     }
 
-    IEnumerator RestartLevelafterInt (float val) {
-        yield return new WaitForSeconds (val);
+    IEnumerator RestartLevelafterInt (float delay) {
+        yield return new WaitForSeconds (delay);
         Application.LoadLevel (Application.loadedLevel);
 
     }

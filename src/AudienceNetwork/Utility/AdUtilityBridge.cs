@@ -40,7 +40,7 @@ namespace AudienceNetwork.Utility
         }
 
         /// <summary>
-        /// A fixed factor matching the sizes below, e.g. width 1104 × 2 = 2208 device width.
+        /// A fixed factor matching the sizes above, e.g. width 1104 × 2 = 2208 device width.
         /// </summary>
         public virtual double convert(double deviceSize)
         {
